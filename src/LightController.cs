@@ -41,9 +41,7 @@ public class LightController : MonoBehaviour {
             StartCoroutine("Flash", 0.2f);
         }
 
-        playerLight1.GetComponent<Light>().enabled = true;
-        playerLight2.GetComponent<Light>().enabled = true;
-        doneRunning = true;
+        ActivateLights();
     }
 
     private void ActivateLights() {
