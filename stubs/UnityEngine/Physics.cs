@@ -109,8 +109,9 @@ namespace UnityEngine {
         static float Overlap(Collider a, Collider b, out int axis) {
             float least = float.MaxValue;
             axis = 0;
+            Vector3 aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
             for (int i = 0; i < 3; i++) {
-                float depth = Math.Min(a.max[i], b.max[i]) - Math.Max(a.min[i], b.min[i]);
+                float depth = Math.Min(aMax[i], bMax[i]) - Math.Max(aMin[i], bMin[i]);
                 if (depth < least) {
                     least = depth;
                     axis = i;
@@ -232,9 +233,9 @@ namespace UnityEngine {
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) {
             return Live<Collider>().FindAll(c => {
-                Vector3 near = position;
+                Vector3 near = position, min = c.min, max = c.max;
                 for (int i = 0; i < 3; i++) {
-                    near[i] = Math.Clamp(near[i], c.min[i], c.max[i]);
+                    near[i] = Math.Clamp(near[i], min[i], max[i]);
                 }
                 return Vector3.Distance(near, position) <= radius;
             }).ToArray();
