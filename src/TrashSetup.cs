@@ -35,7 +35,7 @@ public class TrashSetup : MonoBehaviour {
 
 		for (int i = 0; i < gameObjectList.Count; i++) {
 			transformList[i].localPosition = startPosList[i];
-			transformList[i].rotation = Quaternion.Euler (startRotList[i]);
+			transformList[i].localRotation = Quaternion.Euler (startRotList[i]);
 			rigidbodyList[i].isKinematic = true;
 			rigidbodyList[i].velocity = Vector3.zero;
 			rigidbodyList[i].angularVelocity = Vector3.zero;
@@ -57,7 +57,7 @@ public class TrashSetup : MonoBehaviour {
 
 		for (int i = 0; i < gameObjectList.Count; i++) {
 			transformList[i].localPosition = startPosList[i];
-			transformList[i].rotation = Quaternion.Euler (startRotList[i]);
+			transformList[i].localRotation = Quaternion.Euler (startRotList[i]);
 			rigidbodyList[i].isKinematic = true;
 			rigidbodyList[i].velocity = Vector3.zero;
 			rigidbodyList[i].angularVelocity = Vector3.zero;
