@@ -14,7 +14,7 @@ public class PoolingManager : MonoBehaviour {
 	public void Awake(){
 		pooledList = new List<GameObject>();
 		for (int i = 0; i < pooledAmount; i++) {
-			GameObject obj = (GameObject)Instantiate(pooledObj, instantiateLocation.position, Quaternion.identity);
+			GameObject obj = Instantiate(pooledObj, instantiateLocation.position, Quaternion.identity);
 			obj.transform.SetParent(objectHolder.transform,false);
 			if (setInactiveOnCreation)
 				obj.SetActive(false);
@@ -35,7 +35,7 @@ public class PoolingManager : MonoBehaviour {
 		if (willGrow) {
 			// New objects go to the prefab's own position, not instantiateLocation, and are left
 			// active.
-			GameObject obj = (GameObject)Instantiate(pooledObj);
+			GameObject obj = Instantiate(pooledObj);
 			obj.transform.SetParent(objectHolder.transform,false);
 			pooledList.Add (obj);
 			return obj;
