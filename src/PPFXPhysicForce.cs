@@ -49,7 +49,7 @@ public class PPFXPhysicForce : MonoBehaviour {
 			if(_rb != null){
 				// A Vector3 fourth argument selects the PPFXRigidbodyExtensions overload; each
 				// offset axis is an integer from -3 to 2.
-				colliders[i].GetComponent<Rigidbody>().AddExplosionForce(force, transform.position, radius, new Vector3 (Random.Range (-3, 3), Random.Range (-3, 3), Random.Range (-3, 3)), ForceMode.Impulse);
+				_rb.AddExplosionForce(force, transform.position, radius, new Vector3 (Random.Range (-3, 3), Random.Range (-3, 3), Random.Range (-3, 3)), ForceMode.Impulse);
 			}
 		}		
 		yield return null;
