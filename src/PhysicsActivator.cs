@@ -24,7 +24,6 @@ public class PhysicsActivator : MonoBehaviour {
             }
 
             other.attachedRigidbody.AddForce(-Vector3.right * 2.5f, ForceMode.VelocityChange);
-        } else {
         }
     }
 }
