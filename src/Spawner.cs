@@ -37,7 +37,7 @@ public class Spawner : MonoBehaviour {
 	void spawnObject(){
 		GameObject obj;
 		int lastItemDiff = 0;
-		int i;
+		int itemNum;
 
 		do {
 			int randomNum = (int)Random.Range (1F, 10.99F);
@@ -47,36 +47,36 @@ public class Spawner : MonoBehaviour {
 				// The spike is lowered 0.122 units so it sits on the ground.
 				obj.transform.position = new Vector3 (spawnTran.position.x, spawnTran.position.y - 0.122F, spawnTran.position.z);
 				lastItemDiff = 0 - lastItemNum;
-				i = 0;
+				itemNum = 0;
 
 			} else if (randomNum >= box1) {
 				obj = pooledList [1].getPooledObj ();
 				obj.transform.position = spawnTran.position;
 				lastItemDiff = 1 - lastItemNum;
-				i = 1;
+				itemNum = 1;
 
 			} else if (randomNum >= box2) {
 				obj = pooledList [2].getPooledObj ();
 				obj.transform.position = spawnTran.position;
 				lastItemDiff = 2 - lastItemNum;
-				i = 2;
+				itemNum = 2;
 
 			} else if (randomNum >= box3) {
 				obj = pooledList [3].getPooledObj ();
 				obj.transform.position = spawnTran.position;
 				lastItemDiff = 3 - lastItemNum;
-				i = 3;
+				itemNum = 3;
 
 			} else {
 				// This is pool 4, raised 0.8 units, yet it records index 0.
 				obj = pooledList[4].getPooledObj();
 				obj.transform.position = new Vector3(spawnTran.position.x, spawnTran.position.y + 0.8F, spawnTran.position.z);
 				lastItemDiff = 0 - lastItemNum;
-				i = 0;
+				itemNum = 0;
 
 			}
 		} while (lastItemDiff > 2);
-		lastItemNum = i;
+		lastItemNum = itemNum;
 
 		obj.SetActive (true);
 		spawnCount++;
